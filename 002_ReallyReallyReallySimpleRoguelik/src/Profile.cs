@@ -1,0 +1,9 @@
+namespace ReallyReallyReallySimpleRoguelikeData
+{
+    /// <summary>
+    /// Empty internal class with no members.
+    /// </summary>
+    class Profile
+    {
+    }
+}

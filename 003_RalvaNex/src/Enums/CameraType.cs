@@ -1,0 +1,8 @@
+namespace RalvaNex.Enums
+{
+    public enum CameraType
+    {
+        Square, 
+        Rounded
+    }
+}

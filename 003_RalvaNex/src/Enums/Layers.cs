@@ -1,0 +1,11 @@
+namespace RalvaNex.Enums
+{
+    public enum Layers
+    {
+        Base,
+        BaseEffect,
+        Prop,
+        Creature,
+        Effect
+    }
+}

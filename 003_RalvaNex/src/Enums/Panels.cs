@@ -1,0 +1,7 @@
+namespace RalvaNex.Enums
+{
+    public enum Panels
+    {
+        Top, Bottom, Left, Right
+    }
+}

@@ -1,0 +1,11 @@
+namespace RalvaNex.Enums
+{
+    /// <summary>
+    /// Sounds are played by name through ToString, so renaming a member changes the name passed.
+    /// </summary>
+    public enum SoundList
+    {
+        Battle,
+        Pluck
+    }
+}

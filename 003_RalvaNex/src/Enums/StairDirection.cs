@@ -1,0 +1,9 @@
+namespace RalvaNex.Enums
+{
+    public enum StairDirection
+    {
+        Up,
+        Down,
+        Unknown
+    }
+}

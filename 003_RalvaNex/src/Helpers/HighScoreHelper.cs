@@ -1,0 +1,26 @@
+using SelvoDex;
+using System.Linq;
+
+
+namespace RalvaNex.Helpers
+{
+    public static class HighScoreHelper
+    {
+        /// <summary>
+        /// Returns the smallest non-negative integer, as text, that no entry's "ID" matches.
+        /// Example: with IDs "0","1","3" it returns "2". The cost is quadratic in the number of
+        /// entries.
+        /// </summary>
+        public static string GetUniqueID(HighScoreData data)
+        {
+            int ID = 0;
+
+            while (data.Entries.Where(t => t.Data["ID"] == ID.ToString()).Count() > 0)
+            {
+                ID++;
+            }
+
+            return ID.ToString();
+        }
+    }
+}

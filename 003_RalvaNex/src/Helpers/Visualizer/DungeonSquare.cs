@@ -1,0 +1,11 @@
+using System;
+
+namespace RalvaNex.Helpers.Visualizer
+{
+    public struct DungeonSquare
+    {
+        public string character;
+        public ConsoleColor color;
+        public ConsoleColor background;
+    }
+}

@@ -1,0 +1,30 @@
+using System.Diagnostics;
+using System.Net;
+
+namespace RalvaNex.Helpers.Webservice
+{
+    class HighScoreAPI
+    {
+        /// <summary>
+        /// guid is not sent. Fields are joined with '|' without escaping, so a '|' in the name
+        /// shifts the fields that follow.
+        /// </summary>
+        public void SubmitScore(string guid, string name, int score, string ruleset, string version, int seed)
+        {
+            string url = @"http://scores.example/api/highscore";
+
+            string parsedSeed = seed.ToString();
+            string data = "=YOUR_APP_KEY|"+name+"|"+score+"|"+ruleset+"|"+version+"|"+parsedSeed;
+
+            using (WebClient wb = new WebClient())
+            {
+                wb.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
+
+                string response = wb.UploadString(url, "POST", data);
+            }
+
+            // Opens the leaderboard page in the default browser once the upload returns.
+            Process.Start(@"http://scores.example");
+        }
+    }
+}

@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using RalvaNex.Entities.Props;
+using RalvaNex.Enums;
+using RalvaNex.Entities;
+using SelvoDex;
+
+namespace RalvaNex.Managers
+{
+    class PropManager
+    {
+        private IList<Tile> props;
+        public Tile LookTile;
+        public Fireball Fireball;
+
+        public IList<Tile> Props
+        {
+            get { return props; }
+        }
+
+        public PropManager()
+        {
+            props = new List<Tile>();
+            Fireball = new Fireball(new Point(), Direction.N);
+            LookTile = new Tile();
+        }
+
+        public void AddStairwell(Point position)
+        {
+            // Always an up stairwell. PropsToTiles runs at once so the stairwell is in the grid
+            // before any later placement checks.
+            props.Add(new Stairwell(position, Enums.StepDirection.Up));
+            PropsToTiles();
+        }
+
+        public void ClearProps()
+        {
+            props.Clear();
+        }
+
+        public void AddProps()
+        {
+            for (int i = 0; i < Constants.NumberOfSwords; i++)
+            {
+                int r = DungeonManager.Instance.DungeonBuilderRandom.Next(0, DungeonManager.Instance.Dungeon.Data.Props.Count);
+                // The builder random decides both the prop type and the spot, so a seed reproduces
+                // them. Swords are placed before the stairwell, which may then land on a sword
+                // square.
+                Weapon sword = new Weapon(DungeonManager.Instance.DungeonLevel.GetValidRandomPoint(true), DungeonManager.Instance.Dungeon.Data.Props.ElementAt(r).Value);
+                props.Add(sword);
+            }
+
+            AddStairwell(DungeonManager.Instance.DungeonLevel.GetValidRandomPoint(false));
+        }
+
+        public Weapon GetBestWeapon(Point location)
+        {
+            // Returns the weapon at this spot with the most uses left. Last() throws
+            // InvalidOperationException if there is no weapon at the location.
+            return props.OfType<Weapon>().Where(s => s.Position == location).OrderBy(s => s.UsesRemaining).Last();
+        }
+
+        public void Add(Tile prop)
+        {
+            props.Add(prop);
+        }
+
+        public void Remove(Tile prop)
+        {
+            props.Remove(prop);
+        }
+
+        public void PropsToTiles()
+        {
+            props.ToList<Tile>().ForEach(s => DungeonManager.Instance.DungeonLevel.AddTile(s, Layers.Prop));
+            
+            if (Fireball.Active)
+                DungeonManager.Instance.DungeonLevel.AddTile(Fireball, Layers.Effect);
+
+            if (LookTile.Active)
+                DungeonManager.Instance.DungeonLevel.AddTile(LookTile, Layers.Effect);
+
+            // Walls go in last so they overwrite any prop sharing their square.
+            DungeonManager.Instance.DungeonLevel.walls.ToList<Tile>().ForEach(w => DungeonManager.Instance.DungeonLevel.AddTile(w, Layers.Prop));
+        }
+    }
+}
