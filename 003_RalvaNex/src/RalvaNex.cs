@@ -6,7 +6,7 @@ using RalvaNex.Properties;
 
 namespace RalvaNex
 {
-    internal class RalvaNex
+    internal class Program
     {
         private static void Main(string[] args)
         {

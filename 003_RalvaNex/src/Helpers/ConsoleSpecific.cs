@@ -17,35 +17,45 @@ namespace RalvaNex.Helpers
         /// </summary>
         public static void SetConsoleSize(int width, int height)
         {
-            int oldHeight = Console.WindowHeight;
-            int oldWidth = Console.WindowWidth;
+            // A host that cannot resize its console (Mono in a terminal) keeps the size it has.
+            try
+            {
+                int oldHeight = Console.WindowHeight;
+                int oldWidth = Console.WindowWidth;
 
-            // Scrolls the window back to the buffer origin before resizing.
-            Console.WindowLeft = 0;
-            Console.WindowTop = 0;
+                // Scrolls the window back to the buffer origin before resizing.
+                Console.WindowLeft = 0;
+                Console.WindowTop = 0;
 
-            if (width > Console.WindowWidth)
-            {
-                Console.SetBufferSize(width, Console.BufferHeight);
-                Console.SetWindowSize(width, Console.WindowHeight);
-            }
-            else if (width < Console.WindowWidth)
-            {
-                Console.SetWindowSize(width, Console.WindowHeight);
-                Console.SetBufferSize(width, Console.BufferHeight);
-            }
+                if (width > Console.WindowWidth)
+                {
+                    Console.SetBufferSize(width, Console.BufferHeight);
+                    Console.SetWindowSize(width, Console.WindowHeight);
+                }
+                else if (width < Console.WindowWidth)
+                {
+                    Console.SetWindowSize(width, Console.WindowHeight);
+                    Console.SetBufferSize(width, Console.BufferHeight);
+                }
 
-            // The height branches reuse the new width, which the width step above has already
-            // applied.
-            if (height < Console.WindowHeight)
-            {
-                Console.SetWindowSize(width, height);
-                Console.SetBufferSize(width, height);
+                // The height branches reuse the new width, which the width step above has already
+                // applied.
+                if (height < Console.WindowHeight)
+                {
+                    Console.SetWindowSize(width, height);
+                    Console.SetBufferSize(width, height);
+                }
+                else if (height > Console.WindowHeight)
+                {
+                    Console.SetBufferSize(width, height);
+                    Console.SetWindowSize(width, height);
+                }
             }
-            else if (height > Console.WindowHeight)
+            catch (NotSupportedException)
             {
-                Console.SetBufferSize(width, height);
-                Console.SetWindowSize(width, height);
+            }
+            catch (NotImplementedException)
+            {
             }
         }
 

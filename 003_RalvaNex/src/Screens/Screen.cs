@@ -2,6 +2,7 @@ namespace RalvaNex.Screens
 {
     using System.Collections.Generic;
     using Helpers;
+    using Visualizer = Helpers.Visualizer;
 
     /// <summary>
     /// Screen superclass.

@@ -2,10 +2,8 @@ using System;
 using System.Drawing;
 using RalvaNex.Entities.Props;
 using RalvaNex.Helpers;
-using RalvaNex.Helpers.Combat;
 using RalvaNex.Managers;
 using SelvoDex;
-using RalvaNex.Helpers.Silos;
 
 namespace RalvaNex.Entities.Creatures
 {

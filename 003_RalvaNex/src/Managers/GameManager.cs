@@ -11,9 +11,9 @@ using SelvoDex;
 
 namespace RalvaNex.Managers
 {
-    class DungeonManager
+    class GameManager
     {
-        private static readonly DungeonManager instance = new DungeonManager();
+        private static readonly GameManager instance = new GameManager();
 
         public Dungeon Dungeon = new Dungeon();
         public SoundManager SoundManager = new SoundManager();
@@ -29,7 +29,7 @@ namespace RalvaNex.Managers
 
         public bool Redraw = false;
 
-        public DungeonScreen DungeonScreen;
+        public GameScreen GameScreen;
         public bool GodMode;
 
        public CreatureManager CreatureManager;
@@ -37,7 +37,7 @@ namespace RalvaNex.Managers
        public ActionManager ActionManager;
        public Visualizer DungeonVisualizer;
 
-        public static DungeonManager Instance
+        public static GameManager Instance
         {
             get { return instance; }
         }

@@ -44,15 +44,15 @@ namespace RalvaNex.Managers
         {
             for (int i = 0; i < Constants.NumberOfSwords; i++)
             {
-                int r = DungeonManager.Instance.DungeonBuilderRandom.Next(0, DungeonManager.Instance.Dungeon.Data.Props.Count);
+                int r = GameManager.Instance.Dungeon.DungeonBuilderRandom.Next(0, GameManager.Instance.Dungeon.Data.Props.Count);
                 // The builder random decides both the prop type and the spot, so a seed reproduces
                 // them. Swords are placed before the stairwell, which may then land on a sword
                 // square.
-                Weapon sword = new Weapon(DungeonManager.Instance.DungeonLevel.GetValidRandomPoint(true), DungeonManager.Instance.Dungeon.Data.Props.ElementAt(r).Value);
+                Weapon sword = new Weapon(GameManager.Instance.DungeonLevel.GetValidRandomPoint(true), GameManager.Instance.Dungeon.Data.Props.ElementAt(r).Value);
                 props.Add(sword);
             }
 
-            AddStairwell(DungeonManager.Instance.DungeonLevel.GetValidRandomPoint(false));
+            AddStairwell(GameManager.Instance.DungeonLevel.GetValidRandomPoint(false));
         }
 
         public Weapon GetBestWeapon(Point location)
@@ -74,16 +74,16 @@ namespace RalvaNex.Managers
 
         public void PropsToTiles()
         {
-            props.ToList<Tile>().ForEach(s => DungeonManager.Instance.DungeonLevel.AddTile(s, Layers.Prop));
+            props.ToList<Tile>().ForEach(s => GameManager.Instance.DungeonLevel.AddTile(s, Layers.Prop));
             
             if (Fireball.Active)
-                DungeonManager.Instance.DungeonLevel.AddTile(Fireball, Layers.Effect);
+                GameManager.Instance.DungeonLevel.AddTile(Fireball, Layers.Effect);
 
             if (LookTile.Active)
-                DungeonManager.Instance.DungeonLevel.AddTile(LookTile, Layers.Effect);
+                GameManager.Instance.DungeonLevel.AddTile(LookTile, Layers.Effect);
 
             // Walls go in last so they overwrite any prop sharing their square.
-            DungeonManager.Instance.DungeonLevel.walls.ToList<Tile>().ForEach(w => DungeonManager.Instance.DungeonLevel.AddTile(w, Layers.Prop));
+            GameManager.Instance.DungeonLevel.walls.ToList<Tile>().ForEach(w => GameManager.Instance.DungeonLevel.AddTile(w, Layers.Prop));
         }
     }
 }

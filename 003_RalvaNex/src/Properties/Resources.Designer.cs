@@ -67,7 +67,7 @@ namespace RalvaNex.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to WaitKey.gif.
+        ///   Looks up a localized string similar to +.
         /// </summary>
         internal static string CursorImage {
             get {
@@ -157,7 +157,7 @@ namespace RalvaNex.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Steps.gif.
+        ///   Looks up a localized string similar to ^.
         /// </summary>
         internal static string StepsImage {
             get {

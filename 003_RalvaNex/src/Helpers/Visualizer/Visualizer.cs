@@ -118,6 +118,20 @@ namespace RalvaNex.Helpers.Visualizer
         }
 
         /// <summary>
+        /// Joins the values into one row, each cut or padded to the width of its column.
+        /// </summary>
+        public static string PrepareRow(string[] values, int[] widths)
+        {
+            StringBuilder row = new StringBuilder();
+            for (int i = 0; i < values.Length; i++)
+            {
+                string value = values[i].Length > widths[i] ? values[i].Remove(widths[i]) : values[i];
+                row.Append(value.PadRight(widths[i]));
+            }
+            return row.ToString();
+        }
+
+        /// <summary>
         /// Greedy word wrap. Each source line ends its own output line, and every word keeps a
         /// trailing space.
         /// </summary>
@@ -177,9 +191,9 @@ namespace RalvaNex.Helpers.Visualizer
                 else
                     tile.Color = ConsoleColor.Red;
 
-                DungeonManager.Instance.ForceRedraw();
-                long end = GameManager.Instance.Time.ElapsedMilliseconds + delay; //Delay
-                while (end > GameManager.Instance.Time.ElapsedMilliseconds){}
+                GameManager.Instance.ForceRedraw();
+                long end = ApplicationManager.Instance.Time.ElapsedMilliseconds + delay; //Delay
+                while (end > ApplicationManager.Instance.Time.ElapsedMilliseconds){}
             }
         }
 
@@ -190,7 +204,7 @@ namespace RalvaNex.Helpers.Visualizer
             // again rather than only the changed ones.
             Camera.Layer.ClearOldSquares();
             
-            DungeonManager.Instance.DungeonScreen.ReDraw();
+            GameManager.Instance.GameScreen.ReDraw();
             Visualize(dungeonLevel, true);
         }
 

@@ -1,8 +1,9 @@
 using System;
 using System.Collections.Generic;
-using ReallyReallyReallySimpleRoguelike.Managers;
+using RalvaNex.Enums;
+using RalvaNex.Managers;
 
-namespace ReallyReallyReallySimpleRoguelike.Screens
+namespace RalvaNex.Screens
 {
     class KeyTestScreen : Screen
     {
@@ -21,14 +22,14 @@ namespace ReallyReallyReallySimpleRoguelike.Screens
             Console.Clear();
             Console.ForegroundColor = ConsoleColor.White;
             Console.Write("You are thrown into the dungeon.  Find a sword and fight your way out.");
-            DungeonManager.Instance.PlaySound(SoundList.Pluck);
+            ApplicationManager.Instance.SoundManager.PlaySound(SoundList.Pluck.ToString());
             bool running = true;
             // This list is never filled or read in this method.
             var list = new List<ConsoleKeyInfo>();
             while (running)
             {
 
-                DungeonManager.Instance.InputManager.ReadKeys();
+                ApplicationManager.Instance.InputManager.ReadKeys();
             }
         }
 

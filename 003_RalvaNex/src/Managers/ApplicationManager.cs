@@ -8,9 +8,9 @@ using RalvaNex.Properties;
 
 namespace RalvaNex.Managers
 {
-    class GameManager
+    class ApplicationManager
     {
-        private static readonly GameManager instance = new GameManager();
+        private static readonly ApplicationManager instance = new ApplicationManager();
 
         public Stopwatch Time;
         public Stopwatch GameTime;
@@ -22,8 +22,14 @@ namespace RalvaNex.Managers
         public InputManager InputManager;
         public SoundManager SoundManager;
         public Dictionary<string, string> Texts = new Dictionary<string, string>();
+        public Profile Profile = new Profile();
 
-        public static GameManager Instance
+        /// <summary>
+        /// Screens queued to show one after another, first added first shown.
+        /// </summary>
+        public List<Screen> ScreenLoader = new List<Screen>();
+
+        public static ApplicationManager Instance
         {
             get { return instance; }
         }
@@ -64,11 +70,19 @@ namespace RalvaNex.Managers
         private void SetupScreens()
         {
             // Pushed in reverse because the stack pops the last one first: the splash shows, then
-            // the menu, then the credits.
+            // the profile, then the menu, then the credits.
             ScreenStack.Push(new TextScreen(Texts["Credits"]));
             ScreenStack.Push(new MenuScreen());
+            ScreenStack.Push(new ProfileScreen());
             ScreenStack.Push(new TextScreen(Texts["Splash"]));
         }   
+
+        public void LoadFromScreenLoader()
+        {
+            for (int i = ScreenLoader.Count - 1; i >= 0; i--)
+                ScreenStack.Push(ScreenLoader[i]);
+            ScreenLoader.Clear();
+        }
         
         public void Run()
         {
