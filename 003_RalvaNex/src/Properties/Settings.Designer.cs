@@ -51,7 +51,7 @@ namespace RalvaNex.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
         public bool FollowToggle {
             get {
                 return ((bool)(this["FollowToggle"]));

@@ -28,12 +28,13 @@ namespace RalvaNex.Helpers.Visualizer
 
         public Camera(int width, int height, Enums.CameraType type = Enums.CameraType.Rounded)
         {
-            // The stored size is capped at 21, while the half sizes, the pushes and the layer use
-            // the parameter rounded up to even. Example: width 15 gives 15 drawn columns,
-            // halfWidth 8 and Xpush 3.
+            // The stored size is capped at 21, and the half sizes, the pushes and the layer use
+            // the capped size rounded up to even. Example: width 15 gives 15 drawn columns,
+            // halfWidth 8 and Xpush 2.
             this.width = Math.Min(21, width);
             this.height = Math.Min(21, height);
-
+            width = this.width;
+            height = this.height;
             if (width % 2 > 0)
             {
                 width++;
