@@ -280,6 +280,8 @@ namespace RalvaNex.Screens
         public void ReDraw()
         {
             drawPanels = true;
+            // The screen was wiped, so the weapon line is written again too.
+            olduses = -1;
             DrawTitle();
             DoDraw();
         }
@@ -419,7 +421,7 @@ namespace RalvaNex.Screens
                                     new Panel(new Point(1, 1), Visualizer.GetScreenWidth() - 2, 5, "+", ConsoleColor.White),
                                     new Panel(new Point(1, 27), Visualizer.GetScreenWidth() - 2, 20, "+", ConsoleColor.White),
                                     new MenuPanel(new Point(1, 5), 38, Constants.DungeonHeight+2, "+", ConsoleColor.White),
-                                    new Panel(new Point(60, 5),38, Constants.DungeonHeight+2, "+", ConsoleColor.White)
+                                    new Panel(new Point(60, 5),34, Constants.DungeonHeight+2, "+", ConsoleColor.White)
                                 };
             // Subscribed once per Setup, so the HUD redraws the weapon line after every weapon
             // change.

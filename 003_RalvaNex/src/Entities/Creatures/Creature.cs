@@ -23,14 +23,12 @@ namespace RalvaNex.Entities.Creatures
         public event EventHandler Moved = delegate { };
         #endregion
 
-        // Hits less than zero indicate a creature is dead
+        // Hits of zero or less indicate a creature is dead
         public bool Alive
         {
             get
             {
-                // Hits of exactly zero count as alive here, though the Hits setter already raises
-                // Died at zero.
-                return this.Hits >= 0;
+                return this.Hits > 0;
             }
         }
 

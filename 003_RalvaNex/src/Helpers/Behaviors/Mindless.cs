@@ -46,7 +46,7 @@ namespace RalvaNex.Helpers.Behaviors
                 }
             }
 
-            DungeonLevel.ClampToDungeon(tempPoint);
+            tempPoint = DungeonLevel.ClampToDungeon(tempPoint);
             
 
             // Check if Target ok to move and not monster there

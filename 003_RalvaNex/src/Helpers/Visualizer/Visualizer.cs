@@ -57,7 +57,8 @@ namespace RalvaNex.Helpers.Visualizer
         {
             Console.BackgroundColor = background;
             Console.ForegroundColor = color;
-            Console.WriteLine(text);
+            // No line break: one on the bottom row would scroll the whole screen.
+            Console.Write(text);
             // Only the background is reset after writing; the foreground colour stays at whatever
             // was last set.
             Console.BackgroundColor = ConsoleColor.Black;
