@@ -121,7 +121,7 @@ namespace RalvaNex.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Loading seed.
+        ///   Looks up a localized string similar to Loading seed .
         /// </summary>
         internal static string LoadingSeed {
             get {
@@ -148,7 +148,7 @@ namespace RalvaNex.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Please enter a seed (up to 5 digits): .
+        ///   Looks up a localized string similar to Enter seed (up to 5 digits): .
         /// </summary>
         internal static string RequestSeed {
             get {

@@ -56,7 +56,7 @@ namespace RalvaNex.Screens
             }
             catch
             {
-                GameManager.Instance.SoundManager.PlaySound(SoundList.Pluck.ToString());
+                ApplicationManager.Instance.SoundManager.PlaySound(SoundList.Pluck.ToString());
                 GetSeedFromUser();
             }
         }
