@@ -47,10 +47,11 @@ namespace SelvoDex
         }
 
         /// <summary>
-        /// Only deletes the file; the scores held in memory remain until replaced.
+        /// Deletes the file and empties the scores held in memory.
         /// </summary>
         public void ClearHighScores()
         {
+            HighScores.Entries.Clear();
             var path = GetFileName();
             if (File.Exists(path))
                 File.Delete(path);
