@@ -22,5 +22,13 @@ namespace RalvaNex.Helpers
 
             return ID.ToString();
         }
+
+        /// <summary>
+        /// Highest score first. Score is parsed as an integer, so a non-numeric value throws here.
+        /// </summary>
+        public static void Sort(HighScoreData data)
+        {
+            data.Entries.Sort((s1, s2) => int.Parse(s2.Data["Score"]).CompareTo(int.Parse(s1.Data["Score"])));
+        }
     }
 }

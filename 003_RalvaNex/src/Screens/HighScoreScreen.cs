@@ -62,12 +62,7 @@ namespace RalvaNex.Screens
                 profile.HighScores.Entries.Add((HighScoreEntry)session.tempScore.Clone());
             }
 
-            if (profile.HighScores.Entries.Count > 2)
-            {
-                // Highest score first. Score is parsed as an integer, so a non-numeric value
-                // throws here.
-                profile.HighScores.Entries.Sort((s1, s2) => int.Parse(s2.Data["Score"]).CompareTo(int.Parse(s1.Data["Score"])));
-            }
+            Helpers.HighScoreHelper.Sort(profile.HighScores);
 
             this.PanelList[0].Write(Visualizer.PrepareRow(h, hp), 0);
 
@@ -106,6 +101,8 @@ namespace RalvaNex.Screens
             if (session.tempScore.Data.Count > 0)
             {
                 this.UploadScore(name);
+                // The run is in the table now: later visits only show it.
+                session.tempScore.Data.Clear();
             }
         }
 
