@@ -23,8 +23,9 @@ namespace RalvaNex.Helpers.Webservice
                 string response = wb.UploadString(url, "POST", data);
             }
 
-            // Opens the leaderboard page in the default browser once the upload returns.
-            Process.Start(@"http://scores.example");
+            // Opens the leaderboard page in the default browser once the upload returns. A browser
+            // that fails to open does not undo the upload.
+            try { Process.Start(@"http://scores.example"); } catch (System.ComponentModel.Win32Exception) { }
         }
     }
 }
