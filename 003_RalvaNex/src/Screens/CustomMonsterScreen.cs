@@ -126,7 +126,7 @@ namespace RalvaNex.Screens
             // maxLength is accepted.
             if (input.Length > maxLength)
             {
-                GameManager.Instance.SoundManager.PlaySound(SoundList.Pluck.ToString());
+                ApplicationManager.Instance.SoundManager.PlaySound(SoundList.Pluck.ToString());
                 this.MainPanel.Clear(true);
                 this.MainPanel.Write("Should be less than " + maxLength + " characters.", 0, ConsoleColor.White);
                 this.WaitKey();

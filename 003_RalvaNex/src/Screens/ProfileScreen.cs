@@ -52,7 +52,7 @@ namespace RalvaNex.Screens
             // calls Show again, restarting the prompt; each retry goes one call deeper.
             if (name.Length > 10)
             {
-                GameManager.Instance.SoundManager.PlaySound(SoundList.Pluck.ToString());
+                ApplicationManager.Instance.SoundManager.PlaySound(SoundList.Pluck.ToString());
                 MainPanel.Clear(true);
                 MainPanel.Write("Name should be no more than than 10 characters", 0, ConsoleColor.White, TextAlignment.Single);
                 base.WaitKey();
