@@ -82,9 +82,6 @@ namespace RalvaNex.Screens
 
         void SelectAddCustomMonster(object sender, EventArgs e)
         {
-            // Clears the stored profile name here too, so the next ProfileScreen will prompt for a
-            // name.
-            Settings.Default.Profile = "-1";
             ApplicationManager.Instance.ScreenStack.Push(new OptionsScreen());
             ApplicationManager.Instance.ScreenStack.Push(new CustomMonsterScreen());
             quit = true;
