@@ -29,6 +29,11 @@ namespace RalvaNex.Managers
                 {
                     keyInfo = Console.ReadKey(true);
                 }
+                // Mono in a terminal reports "." with no key; it is the period key.
+                if (keyInfo.Key == 0 && keyInfo.KeyChar == '.')
+                {
+                    keyInfo = new ConsoleKeyInfo('.', ConsoleKey.OemPeriod, false, false, false);
+                }
             }
         }
 
