@@ -103,7 +103,7 @@ namespace RalvaNex.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to High score.
+        ///   Looks up a localized string similar to Upload your high score? .
         /// </summary>
         internal static string HighScore {
             get {
@@ -202,7 +202,7 @@ namespace RalvaNex.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Used.
+        ///   Looks up a localized string similar to Already used on this level..
         /// </summary>
         internal static string Used {
             get {
