@@ -47,19 +47,19 @@ namespace RalvaNex.Managers
         public void AddRandomMonstersByLevel()
         {
             var creatures = GameManager.Instance.Dungeon.Data.Creatures;
-            // Walls and the creatures already placed are put in the grid first, so no monster
-            // lands on them.
+            // Walls, the player and each monster placed are put in the grid, so no monster lands
+            // on them.
             GameManager.Instance.PropManager.PropsToTiles();
+            CreaturesToTiles();
             for (int i = 0; i < Constants.NumberOfMonsters * GameManager.Instance.CurrentDungeonLevel; i++)
             {
-                CreaturesToTiles();
                 var data = creatures.ElementAt(GameManager.Instance.Dungeon.MonsterRandom.Next(creatures.Count)).Value;
                 var monster = new Monster(GameManager.Instance.DungeonLevel.GetValidRandomPoint(true), data);
                 monster.AddFlag("hasMoved", false);
                 monster.Died += OnMonsterDied;
                 Monsters.Add(monster);
+                GameManager.Instance.DungeonLevel.AddTile(monster, Layers.Creature);
             }
-            CreaturesToTiles();
         }
 
         /// <summary>
