@@ -103,6 +103,12 @@ namespace RalvaNex.Tests
             var camera = new Camera(Constants.DungeonWidth, Constants.DungeonHeight);
             Assert.Equal(21, camera.Width);
             Assert.True(camera.Xpush >= 0 && camera.Ypush >= 0);
+
+            // A layer larger than the dungeon clears to its own size.
+            var layer = new Layer(Constants.DungeonWidth + 1, Constants.DungeonHeight + 1);
+            layer.ClearOldSquares();
+            layer.DungeonSquares[Constants.DungeonWidth, Constants.DungeonHeight].character = "#";
+            Assert.True(layer.HasChanged(Constants.DungeonWidth, Constants.DungeonHeight));
         }
 
         [Fact]
@@ -126,10 +132,13 @@ namespace RalvaNex.Tests
             door.Open();
             game.PropManager.Add(door);
             game.ForceRedraw();
+            var monster = MonsterAt(new Point(15, 10));
 
             Press(ConsoleKey.RightArrow);
             Assert.True(door.IsOpen);
             Assert.Equal(new Point(10, 10), player.Position);
+            // Opening the door is the turn: the monsters move.
+            Assert.Equal(new Point(14, 10), monster.Position);
 
             Press(ConsoleKey.RightArrow);
             Assert.Equal(new Point(11, 10), player.Position);

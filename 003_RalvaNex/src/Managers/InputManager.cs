@@ -57,8 +57,8 @@ namespace RalvaNex.Managers
         {
             while (Console.KeyAvailable)
             {
-                // No intercept argument, so drained keys are echoed to the console.
-                Console.ReadKey();
+                // Intercepted, so drained keys are not echoed to the console.
+                Console.ReadKey(true);
             }
         }
     }

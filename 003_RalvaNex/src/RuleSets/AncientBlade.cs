@@ -459,6 +459,10 @@ namespace RalvaNex.RuleSets
             door.Open();
             processMonsters = true;
           }
+          else
+          {
+            processMonsters = player.Flags["hasMoved"] = false;
+          }
           result = false;
         }
         else

@@ -582,6 +582,10 @@ namespace RalvaNex.RuleSets
                         tile.Open();
                         processMonsters = true;
                     }
+                    else
+                    {
+                        processMonsters = false;
+                    }
                     doOpen = false;
                 }
                 else if (mappedInput.IsActionPushed(Actions.Quit) || mappedInput.IsActionPushed(Actions.Jump))

@@ -144,8 +144,8 @@ namespace RalvaNex.RuleSets
             // monsters act and redraws, unless a branch below clears them again.
             this.processMonsters = GameManager.Instance.Redraw = true;
 
-            // A real move has already set hasMoved through OnMove, so the one-shot actions below
-            // are skipped for that turn.
+            // A real move, or a door opened by bumping into it, has already set hasMoved, so the
+            // one-shot actions below are skipped for that turn.
             if (this.player.Flags["hasMoved"])
             {
                 this.processMonsters = GameManager.Instance.Redraw = true;
@@ -437,22 +437,22 @@ namespace RalvaNex.RuleSets
 
         private void GoNorth(object sender, EventArgs e)
         {
-            this.MovePlayer(Direction.N);
+            this.player.Flags["hasMoved"] = this.MovePlayer(Direction.N);
         }
 
         private void GoSouth(object sender, EventArgs e)
         {
-            this.MovePlayer(Direction.S);
+            this.player.Flags["hasMoved"] = this.MovePlayer(Direction.S);
         }
 
         private void GoWest(object sender, EventArgs e)
         {
-            this.MovePlayer(Direction.W);
+            this.player.Flags["hasMoved"] = this.MovePlayer(Direction.W);
         }
 
         private void GoEast(object sender, EventArgs e)
         {
-            this.MovePlayer(Direction.E);
+            this.player.Flags["hasMoved"] = this.MovePlayer(Direction.E);
         }
 
         #endregion Actions

@@ -27,6 +27,11 @@ namespace RalvaNex.Screens
 			PanelList.Add(new MenuPanel(new Point(4, 3), Visualizer.GetScreenWidth() - 9, Visualizer.GetScreenHeight() - 6, "+",
 				ConsoleColor.White));
 			menu = ((MenuPanel)this.PanelList[0]).Menu;
+			menu.Add(new MenuItem(Strings.StartGame, SelectNewGame));
+			menu.Add(new MenuItem(Strings.EnterSeed, SelectSeed));
+			menu.Add(new MenuItem(Strings.SelectLanguage, SelectLanguage));
+			menu.Add(new MenuItem("Backup and reset custom content", SelectBackupCustomContent));
+			menu.Add(new MenuItem(Strings.Exit, SelectExit));
 		}
 
 		#region Methods
@@ -69,12 +74,13 @@ namespace RalvaNex.Screens
 
 		private void SelectLanguage(object sender, EventArgs e)
 		{
-			// Shown directly, not pushed, so this menu stays active; its panel is redrawn
-			// afterwards.
+			// Shown directly, not pushed, so this menu stays active; its panel and menu are
+			// redrawn afterwards.
 			LanguageScreen languageScreen = new LanguageScreen();
 			languageScreen.Show();
 			Clear();
 			PanelList[0].Draw();
+			menu.DrawMenu();
 		}
 
 		private static void SelectBackupCustomContent(object sender, EventArgs e)

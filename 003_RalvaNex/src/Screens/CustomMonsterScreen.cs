@@ -120,7 +120,8 @@ namespace RalvaNex.Screens
             this.MainPanel.Clear(true);
             this.MainPanel.Write(prompt, 0, ConsoleColor.White);
             Console.SetCursorPosition(cursorPosition.X, cursorPosition.Y);
-            string input = Console.ReadLine();
+            // Ctrl+D at the prompt gives null, which counts as empty.
+            string input = Console.ReadLine() ?? "";
 
             // Any input longer than maxLength re-prompts through recursion. Input exactly at
             // maxLength is accepted.

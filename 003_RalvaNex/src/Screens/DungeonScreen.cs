@@ -318,6 +318,7 @@ namespace RalvaNex.Screens
 				}
 				else if (am.IsActionPushed(Actions.Quit) || am.IsActionPushed(Actions.Shoot))
 				{
+					PanelList[1].Clear(true);
 					return Direction.Wait;
 				}
 			}

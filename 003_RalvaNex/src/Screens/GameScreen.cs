@@ -382,6 +382,7 @@ namespace RalvaNex.Screens
                 }
                 else if (actions.IsActionPushed(Actions.Quit) || actions.IsActionPushed(Actions.Wait))
                 {
+                    PanelList[1].Clear(true);
                     return Direction.Wait;
                 }
             }

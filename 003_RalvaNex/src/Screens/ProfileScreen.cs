@@ -29,7 +29,11 @@ namespace RalvaNex.Screens
             if (Settings.Default.Profile == "-1")
             {
                 MainPanel.Write("Please enter your name: ", 0, ConsoleColor.White, TextAlignment.Multi);
-                GetNameFromUser();
+                // A refused name has already been asked again, and greeted, by a nested Show.
+                if (!GetNameFromUser())
+                {
+                    return;
+                }
             }
             else
             {
@@ -43,11 +47,12 @@ namespace RalvaNex.Screens
             ApplicationManager.Instance.SoundManager.PlaySound(SoundList.Pluck.ToString());
         }
 
-        void GetNameFromUser()
+        bool GetNameFromUser()
         {
             // Puts the cursor just after the prompt so that typing appears on that line.
             Console.SetCursorPosition(35, 5);
-            string name = Console.ReadLine();
+            // Ctrl+D at the prompt gives null, which counts as an empty name.
+            string name = Console.ReadLine() ?? "";
             // Names are limited to 10 characters. A name that is too long shows a message and
             // calls Show again, restarting the prompt; each retry goes one call deeper.
             if (name.Length > 10)
@@ -57,14 +62,15 @@ namespace RalvaNex.Screens
                 MainPanel.Write("Name should be no more than than 10 characters", 0, ConsoleColor.White, TextAlignment.Single);
                 base.WaitKey();
                 Show();
-                // Returns so this call does not save the rejected name after the retry has
-                // finished.
-                return;
+                // Returns false so neither this call nor the outer Show goes on after the retry
+                // has finished.
+                return false;
             }
             ApplicationManager.Instance.Profile.Name = name;
             // Saving the name makes later visits load this profile instead of prompting.
             Settings.Default.Profile = ApplicationManager.Instance.Profile.Name;
             Settings.Default.Save();
+            return true;
         }
     }
 }

@@ -46,7 +46,8 @@ namespace RalvaNex.Screens
         {
             int seed = 0;
             Console.SetCursorPosition(35, 5);
-            string sSeed = Console.ReadLine();
+            // Ctrl+D at the prompt gives null, which counts as empty and is asked again.
+            string sSeed = Console.ReadLine() ?? "";
             if (sSeed.Length > 5)
                 sSeed = sSeed.Remove(5);
             try

@@ -92,8 +92,8 @@ namespace RalvaNex.Helpers.Visualizer
                 view.color = tile.Color;
                 view.background = tile.Background;
                 // Magenta works as a transparent background: the loop walks down from the top
-                // layer, and the last non-null, non-magenta background it finds wins, which is the
-                // lowest such layer.
+                // layer, and the first non-null, non-magenta background it finds wins, which is the
+                // nearest such layer beneath.
                 if (tile.Background == ConsoleColor.Magenta)
                 {
                     int x = start.X + index.X;
@@ -103,6 +103,7 @@ namespace RalvaNex.Helpers.Visualizer
                         if (level.layers[i][x, y] != null && level.layers[i][x, y].Background != ConsoleColor.Magenta)
                         {
                             view.background = level.layers[i][x, y].Background;
+                            break;
                         }
                     }
                 }
@@ -124,8 +125,6 @@ namespace RalvaNex.Helpers.Visualizer
                     // View without focus follows the player only when FollowToggle is set.
                     DungeonSquare tmp = View(new Point(j,i), dungeonLevel);
                     this.Layer.DungeonSquares[j, i] = tmp;
-                    // HasChanged ignores the background, so a change only in background is not
-                    // redrawn.
                     if (this.Layer.HasChanged(j, i))
                     {
                         Visualizer.WriteLine(this.Layer.DungeonSquares[j, i], new Point(StartPoint.X + Xpush + j, StartPoint.Y + Ypush + i));

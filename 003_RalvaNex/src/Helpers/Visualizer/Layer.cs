@@ -27,14 +27,14 @@ namespace RalvaNex.Helpers.Visualizer
         public bool HasChanged(int x, int y)
         {
             return DungeonSquares[x, y].character != OldDungeonSquares[x, y].character ||
-                DungeonSquares[x, y].color != OldDungeonSquares[x, y].color;
+                DungeonSquares[x, y].color != OldDungeonSquares[x, y].color ||
+                DungeonSquares[x, y].background != OldDungeonSquares[x, y].background;
         }
 
         public void ClearOldSquares()
         {
-            // Resets to dungeon size, not to the size passed to the constructor, and leaves
-            // default squares that compare as changed.
-            this.OldDungeonSquares = new DungeonSquare[Constants.DungeonWidth, Constants.DungeonHeight];
+            // Resets to this layer's size and leaves default squares that compare as changed.
+            this.OldDungeonSquares = new DungeonSquare[this.DungeonSquares.GetLength(0), this.DungeonSquares.GetLength(1)];
         }
 
         public void RecordOldSquares()

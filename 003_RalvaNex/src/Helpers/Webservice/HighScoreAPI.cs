@@ -6,15 +6,16 @@ namespace RalvaNex.Helpers.Webservice
     class HighScoreAPI
     {
         /// <summary>
-        /// guid is not sent. Fields are joined with '|' without escaping, so a '|' in the name
-        /// shifts the fields that follow.
+        /// guid is not sent. Fields are joined with '|'; the name is form-encoded, so its spaces,
+        /// plus signs and ampersands arrive as typed, but a '|' in it still shifts the fields that
+        /// follow.
         /// </summary>
         public void SubmitScore(string guid, string name, int score, string ruleset, string version, int seed)
         {
             string url = @"http://scores.example/api/highscore";
 
             string parsedSeed = seed.ToString();
-            string data = "=YOUR_APP_KEY|"+name+"|"+score+"|"+ruleset+"|"+version+"|"+parsedSeed;
+            string data = "=YOUR_APP_KEY|"+System.Uri.EscapeDataString(name)+"|"+score+"|"+ruleset+"|"+version+"|"+parsedSeed;
 
             using (WebClient wb = new WebClient())
             {
