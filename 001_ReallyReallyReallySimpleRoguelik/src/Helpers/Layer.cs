@@ -42,11 +42,11 @@ namespace ReallyReallyReallySimpleRoguelike.Helpers
         }
 
         /// <summary>
-        /// The new grid is sized to the dungeon, not to this layer.
+        /// The new grid is sized to this layer.
         /// </summary>
         public void ClearOldSquares()
         {
-            OldDungeonSquares = new DungeonSquare[Constants.DungeonWidth, Constants.DungeonHeight];    
+            OldDungeonSquares = new DungeonSquare[DungeonSquares.GetLength(0), DungeonSquares.GetLength(1)];
         }
 
         /// <summary>

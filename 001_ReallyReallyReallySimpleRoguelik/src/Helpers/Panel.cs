@@ -57,6 +57,7 @@ namespace ReallyReallyReallySimpleRoguelike.Helpers
                 sb.Append(" ");
             }
             string s = sb.ToString();
+            sb.Clear();
              
             for (int i = 2; i < height - 2; i++)
             {
@@ -82,11 +83,11 @@ namespace ReallyReallyReallySimpleRoguelike.Helpers
             switch (textAlignment)
             {
                 case TextAlignment.Single:
-                    // Truncates to the full panel width, not the inner lengthInCharacters, so a
-                    // long single line can still reach past the right border.
-                    if (text.Length > width)
+                    // Truncates to the inner lengthInCharacters, so a long single line stops
+                    // inside the border.
+                    if (text.Length > lengthInCharacters)
                     {
-                        text = text.Remove(width);
+                        text = text.Remove(lengthInCharacters);
                     }
                     DungeonVisualizer.WriteLine(text, firstCharacter, color);
                     break;
@@ -112,12 +113,11 @@ namespace ReallyReallyReallySimpleRoguelike.Helpers
             DungeonVisualizer.WriteLine(sb.ToString(), position, borderColor);
             DungeonVisualizer.WriteLine(sb.ToString(), new Point(position.X, position.Y + height - 1), borderColor);
 
-            // The right edge is drawn at X + width, one column past the top and bottom rows, which
-            // span X to X + width - 1.
+            // The right edge is drawn at X + width - 1, the last column of the top and bottom rows.
             for (int i = 0; i < height; i++)
             {
                 DungeonVisualizer.WriteLine(borderCharacter, new Point(position.X, position.Y + i), borderColor);
-                DungeonVisualizer.WriteLine(borderCharacter, new Point(position.X + width, position.Y + i), borderColor);
+                DungeonVisualizer.WriteLine(borderCharacter, new Point(position.X + width - 1, position.Y + i), borderColor);
             }
         }
     }

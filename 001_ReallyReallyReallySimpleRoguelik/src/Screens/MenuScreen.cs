@@ -27,19 +27,16 @@ namespace ReallyReallyReallySimpleRoguelike.Screens
 
 			switch (consoleKey)
 			{
-				// Oem keys are accepted alongside the digit row and the keypad.
-				case ConsoleKey.Oem1:
+				// The digit row and the keypad are accepted.
 				case ConsoleKey.D1:
 				case ConsoleKey.NumPad1:
 					break;
 
-				case ConsoleKey.Oem2:
 				case ConsoleKey.D2:
 				case ConsoleKey.NumPad2:
 					new SeedScreen().Show();
 					break;
 
-				case ConsoleKey.Oem3:
 				case ConsoleKey.D3:
 				case ConsoleKey.NumPad3:
 					GameManager.Instance.Exit();

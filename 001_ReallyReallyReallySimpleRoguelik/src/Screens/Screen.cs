@@ -41,5 +41,14 @@ namespace ReallyReallyReallySimpleRoguelike.Screens
 		{
 			Console.ReadKey(true);
 		}
+
+		/// <summary>
+		/// Writes the text in the given colour at the cursor.
+		/// </summary>
+		protected void WriteString(string text, ConsoleColor color)
+		{
+			Console.ForegroundColor = color;
+			Console.Write(text);
+		}
 	}
 }

@@ -42,7 +42,8 @@ namespace ReallyReallyReallySimpleRoguelike.Screens
 		{
 			int intSeed = 0;
 
-			string s = Console.ReadLine();
+			// Ctrl+D at the prompt gives null, which counts as empty and is asked again.
+			string s = Console.ReadLine() ?? "";
 
 			if (s.Length > 5)
 			{
