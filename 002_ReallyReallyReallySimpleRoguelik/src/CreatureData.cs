@@ -13,8 +13,10 @@ namespace ReallyReallyReallySimpleRoguelikeData
             XmlSerializer reader = new XmlSerializer(typeof(CreatureData));
             // The filename is resolved under Content/Creatures/. Nothing is caught, so a missing
             // file or bad XML throws to the caller.
-            FileStream file = new FileStream(@"Content/Creatures/" + filename, FileMode.Open, FileAccess.Read);
-            retVal = (CreatureData)reader.Deserialize(file);
+            using (FileStream file = new FileStream(@"Content/Creatures/" + filename, FileMode.Open, FileAccess.Read))
+            {
+                retVal = (CreatureData)reader.Deserialize(file);
+            }
             return retVal;
         }
     }

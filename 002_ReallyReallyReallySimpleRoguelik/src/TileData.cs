@@ -22,8 +22,10 @@ namespace ReallyReallyReallySimpleRoguelikeData
                 XmlSerializer reader = new XmlSerializer(typeof(TileData));
                 // The filename is resolved under Content/, relative to the current working
                 // directory.
-                FileStream file = new FileStream(@"Content/" + filename, FileMode.Open, FileAccess.Read);
-                retVal = (TileData)reader.Deserialize(file);
+                using (FileStream file = new FileStream(@"Content/" + filename, FileMode.Open, FileAccess.Read))
+                {
+                    retVal = (TileData)reader.Deserialize(file);
+                }
             }
             catch
             {
