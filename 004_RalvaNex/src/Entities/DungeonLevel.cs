@@ -55,9 +55,8 @@ namespace RalvaNex.Entities
             for (int y = 0; y < Constants.DungeonHeight; y++)
                 for (int x = 0; x < Constants.DungeonWidth; x++)
                 {
-                    // The Point is built as (y, x) while the array slot is [x, y]; the tile's own
-                    // position is swapped against its slot except on the diagonal.
-                    layers[(int) Layers.Background][x, y] = new Tile(new Point(y, x), DungeonManager.Instance.Dungeon.Data.Tiles["Floor"]);
+                    // The Point is built as (x, y), matching the array slot [x, y].
+                    layers[(int) Layers.Background][x, y] = new Tile(new Point(x, y), DungeonManager.Instance.Dungeon.Data.Tiles["Floor"]);
                 } 
         }
 

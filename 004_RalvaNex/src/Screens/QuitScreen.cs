@@ -69,13 +69,16 @@ namespace RalvaNex.Screens
                     this.YesNo = true;
                     var replayma = new ReplayScreen(ds);
                     // If a replay is accepted, ReplayScreen has already pushed ds. If it is
-                    // declined, the high score screen is pushed first and the menu above it.
+                    // declined, the menu goes beneath the high score screen it pushed, so the
+                    // high scores show first.
                     if (replayma.ShowYesNo())
                     {
                     }
                     else
                     {
+                        var highScoreScreen = GameManager.Instance.ScreenStack.Pop();
                         GameManager.Instance.ScreenStack.Push(new MenuScreen());
+                        GameManager.Instance.ScreenStack.Push(highScoreScreen);
                     }
                     break;
                 default:

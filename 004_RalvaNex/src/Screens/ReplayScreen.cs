@@ -111,9 +111,10 @@ namespace RalvaNex.Screens
 
                     break;
                 default:
-                    // Any other key asks again by recursion, one stack frame per unrecognised key.
+                    // Any other key asks again by recursion, one stack frame per unrecognised key;
+                    // the sound and clear below are left to that call.
                     this.Show();
-                    break;
+                    return;
             }
 
             // The sound plays for every outcome, after the stack has been updated.

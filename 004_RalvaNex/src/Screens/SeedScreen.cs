@@ -58,7 +58,8 @@ namespace RalvaNex.Screens
         private static int GetSeedFromUser()
         {
             int seed = 0;
-            string inputString = Console.ReadLine();
+            // Ctrl+D at the prompt gives null, which counts as empty and is asked again.
+            string inputString = Console.ReadLine() ?? "";
 
             // Only the first five characters are kept, so an accepted seed lies between -9999 and
             // 99999.

@@ -84,13 +84,14 @@ namespace RalvaNex.Helpers.Visualizer
                 view.character = x.ImageCharacter;
                 view.color = x.Color;
                 view.background = x.Background;
-                // The loop runs from the top layer down, so the lowest layer with a non-magenta
+                // The loop runs from the top layer down, so the nearest layer with a non-magenta
                 // background wins; magenta stays if no layer has one.
                 if (x.Background == ConsoleColor.Magenta)
                     for (int i = level.layers.Count - 1; i >= 0; i--)
                         if (level.layers[i][start.X + index.X, start.Y + index.Y] != null && level.layers[i][start.X + index.X, start.Y + index.Y].Background != ConsoleColor.Magenta)
                         {
                             view.background = level.layers[i][start.X + index.X, start.Y + index.Y].Background;
+                            break;
                         }
             }
             else
