@@ -192,12 +192,12 @@ namespace SelvoDex
             foreach (var keyValuePair in data.Players)
             {
                 XmlNode PlayerNode = PlayersNode.AppendChild(xd.CreateElement("Player"));
-                PlayerNode.InnerText = Path.Combine("Creatures", keyValuePair.Key + ".xml");
+                PlayerNode.InnerText = Path.Combine("Players", keyValuePair.Key + ".xml");
 
-                // Players and creatures share the Creatures folder, so a player and a creature
-                // with the same key overwrite each other's file. The folder must already exist,
-                // since nothing here creates it.
-                WriteTileDataToXML(Path.Combine(Path.GetDirectoryName(filepath), "Creatures", keyValuePair.Key + ".xml"), keyValuePair.Value);
+                // Players have a folder of their own, so a creature with the same key does not
+                // overwrite the player's file.
+                Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(filepath), "Players"));
+                WriteTileDataToXML(Path.Combine(Path.GetDirectoryName(filepath), "Players", keyValuePair.Key + ".xml"), keyValuePair.Value);
             }
 
             XmlNode CreaturesNode = DungeonDataNode.AppendChild(xd.CreateElement("Creatures"));
