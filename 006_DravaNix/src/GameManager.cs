@@ -65,7 +65,7 @@ namespace DravaNix
         /// </summary>
         /// <param name="soundManager">This parameter represents the sound mananger. </param>
         /// <param name="inputManager">This parameter represents the input manager. </param>
-        private void Initialize(ISoundManager soundManager, IInputManager inputManager)
+        public void Initialize(ISoundManager soundManager, IInputManager inputManager)
         {
             InitializeManagers(soundManager, inputManager);
 
