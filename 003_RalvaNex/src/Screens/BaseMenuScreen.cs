@@ -78,9 +78,7 @@ namespace RalvaNex.Screens
 			// redrawn afterwards.
 			LanguageScreen languageScreen = new LanguageScreen();
 			languageScreen.Show();
-			Clear();
-			PanelList[0].Draw();
-			menu.DrawMenu();
+			Draw();
 		}
 
 		private static void SelectBackupCustomContent(object sender, EventArgs e)
