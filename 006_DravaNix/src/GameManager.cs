@@ -7,7 +7,7 @@ namespace DravaNix
     /// <summary>
     /// The main class for running the game.
     /// </summary>
-    internal class GameManager
+    public class GameManager
     {
         /// <summary>
         /// The single instance of the game manager.
