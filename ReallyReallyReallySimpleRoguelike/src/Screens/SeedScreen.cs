@@ -24,14 +24,14 @@ namespace ReallyReallyReallySimpleRoguelike.Screens
 			MainPanel.Clear();
         	MainPanel.Write("Please Enter the seed number...\n", ConsoleColor.White);
         	MainPanel.Draw();
-			int SeedNumner = GetSeedFromUser();
+			int seedNumber = GetSeedFromUser();
 			MainPanel.Clear();
-			MainPanel.Write("Loading Seed: " + Convert.ToString(SeedNumner), ConsoleColor.White, TextAlignment.Single);
+			MainPanel.Write("Loading Seed: " + Convert.ToString(seedNumber), ConsoleColor.White, TextAlignment.Single);
 			MainPanel.Draw();
 			// The loading message stays until a key is pressed.
 			WaitKey();
             DungeonManager.Instance.PlaySound(SoundList.Pluck);
-			GameManager.Instance.DungeonScreen.Show(SeedNumner);
+			GameManager.Instance.DungeonScreen.Show(seedNumber);
 		}
 
 		/// <summary>
