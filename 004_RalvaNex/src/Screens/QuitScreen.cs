@@ -67,11 +67,11 @@ namespace RalvaNex.Screens
                 case ConsoleKey.Y:
                     // YesNo means the quit was confirmed, whatever is answered about replaying.
                     this.YesNo = true;
-                    var replayma = new ReplayScreen(ds);
+                    var replayScreen = new ReplayScreen(ds);
                     // If a replay is accepted, ReplayScreen has already pushed ds. If it is
                     // declined, the menu goes beneath the high score screen it pushed, so the
                     // high scores show first.
-                    if (replayma.ShowYesNo())
+                    if (replayScreen.ShowYesNo())
                     {
                     }
                     else
