@@ -80,13 +80,13 @@ namespace RalvaNex.Helpers.Visualizer
             if (start.X + index.X >= 0 && start.Y + index.Y >= 0 && start.X + index.X <= level.layers[0].GetUpperBound(0)
                 && start.Y + index.Y <= level.layers[0].GetUpperBound(1))
             {
-                var x = (Tile)level.GetTopTile(new Point(start.X + index.X, start.Y + index.Y));
-                view.character = x.ImageCharacter;
-                view.color = x.Color;
-                view.background = x.Background;
+                var tile = (Tile)level.GetTopTile(new Point(start.X + index.X, start.Y + index.Y));
+                view.character = tile.ImageCharacter;
+                view.color = tile.Color;
+                view.background = tile.Background;
                 // The loop runs from the top layer down, so the nearest layer with a non-magenta
                 // background wins; magenta stays if no layer has one.
-                if (x.Background == ConsoleColor.Magenta)
+                if (tile.Background == ConsoleColor.Magenta)
                     for (int i = level.layers.Count - 1; i >= 0; i--)
                         if (level.layers[i][start.X + index.X, start.Y + index.Y] != null && level.layers[i][start.X + index.X, start.Y + index.Y].Background != ConsoleColor.Magenta)
                         {
