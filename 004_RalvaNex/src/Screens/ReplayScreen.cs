@@ -63,10 +63,10 @@ namespace RalvaNex.Screens
         {
             this.Clear();
 
-            foreach (var aPanelList in this.PanelList)
+            foreach (var panel in this.PanelList)
             {
-                aPanelList.Clear(true);
-                aPanelList.Draw();
+                panel.Clear(true);
+                panel.Draw();
             }
 
             this.PanelList[0].Write(

@@ -52,9 +52,9 @@ namespace RalvaNex.Screens
             // The console is wiped first, then each panel's own state is reset.
             ConsoleSpecific.Clear();
 
-            foreach (var aPanelList in this.PanelList)
+            foreach (var panel in this.PanelList)
             {
-                aPanelList.Clear(true);
+                panel.Clear(true);
             }
         }
 
