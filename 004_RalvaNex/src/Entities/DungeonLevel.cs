@@ -111,11 +111,11 @@ namespace RalvaNex.Entities
             for (int j = 0; j < Constants.DungeonHeight; j++)
             {
 
-                Tile eastWall = new Tile(new Point(0, j), DungeonManager.Instance.Dungeon.Data.Tiles["Wall"]);
-                walls.Add(eastWall);
-
-                Tile westWall = new Tile(new Point(Constants.DungeonWidth - 1, j), DungeonManager.Instance.Dungeon.Data.Tiles["Wall"]);
+                Tile westWall = new Tile(new Point(0, j), DungeonManager.Instance.Dungeon.Data.Tiles["Wall"]);
                 walls.Add(westWall);
+
+                Tile eastWall = new Tile(new Point(Constants.DungeonWidth - 1, j), DungeonManager.Instance.Dungeon.Data.Tiles["Wall"]);
+                walls.Add(eastWall);
             }
         }
 
