@@ -378,7 +378,7 @@ namespace RalvaNex.Screens
                     // no door still ends the prompt, and processMonsters stays as ProcessInput set
                     // it.
                     Point pos = DungeonLevel.GetNewPosition(player.Position, dir);
-                    Door d = (Door)DungeonManager.Instance.DungeonLevel.GetTiles(pos).OfType<Door>().FirstOrDefault();
+                    Door d = DungeonManager.Instance.DungeonLevel.GetTiles(pos).OfType<Door>().FirstOrDefault();
                     if (d != null)
                     {
                         d.Open();
