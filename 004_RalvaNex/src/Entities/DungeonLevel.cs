@@ -211,8 +211,7 @@ namespace RalvaNex.Entities
             {
                 if (layers[i][point.X, point.Y] != null)
                 {
-                    Tile o = layers[i][point.X, point.Y];
-                    return o;
+                    return layers[i][point.X, point.Y];
                 }
             }
             return null;
