@@ -3,7 +3,7 @@ namespace DravaNix
     /// <summary>
     /// This is a interface for the input manager. 
     /// </summary>
-    internal interface IInputManager
+    public interface IInputManager
     {
         /// <summary>
         /// If a key was pushed. 
