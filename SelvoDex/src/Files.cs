@@ -103,7 +103,7 @@ namespace SelvoDex
 
         public static TileData ReadFromXML(string filepath)
         {
-            var Creature = new TileData();
+            var tileData = new TileData();
             //Create a new XmlSerializer instance with the type of the test class
             XmlSerializer SerializerObj = new XmlSerializer(typeof(TileData));
 
@@ -112,15 +112,15 @@ namespace SelvoDex
             // Any deserialization failure yields a red "?" placeholder tile instead of an
             // exception, so one bad file does not stop a dungeon from loading. A missing file
             // still throws, because the stream is opened outside the try.
-            try { Creature = (TileData)SerializerObj.Deserialize(ReadFileStream); }
+            try { tileData = (TileData)SerializerObj.Deserialize(ReadFileStream); }
             catch
             {
-                Creature.ForeColor = "Red";
-                Creature.BackColor = "White";
-                Creature.ImageCharacter = "?";
-                Creature.Name = "missing file";
-                Creature.Description = "missing file: " + filepath;
-                Creature.Walkable = true;
+                tileData.ForeColor = "Red";
+                tileData.BackColor = "White";
+                tileData.ImageCharacter = "?";
+                tileData.Name = "missing file";
+                tileData.Description = "missing file: " + filepath;
+                tileData.Walkable = true;
             }
 
 
@@ -128,7 +128,7 @@ namespace SelvoDex
             // open.
             ReadFileStream.Close();
 
-            return Creature;
+            return tileData;
         }
 
         #endregion write XML
