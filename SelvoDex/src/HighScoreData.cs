@@ -25,12 +25,10 @@ namespace SelvoDex
         /// </summary>
         public object Clone()
         {
-            var entry = new HighScoreEntry()
+            return new HighScoreEntry()
             {
                 Data = new Dictionary<string, string>(Data)
             };
-
-            return entry;
         }
     }
 }
