@@ -46,15 +46,15 @@ namespace RalvaNex.Screens
             var profile = ApplicationManager.Instance.Profile;
             var session = profile.Session;
             // Column headers are the enum names, one per column, each 17 characters wide.
-            var h = Enum.GetNames(typeof(HighScoreEntries));
-            var hp = new int[h.Length];
-            for (int i = 0; i < h.Length; i++)
+            var headers = Enum.GetNames(typeof(HighScoreEntries));
+            var widths = new int[headers.Length];
+            for (int i = 0; i < headers.Length; i++)
             {
-                hp[i] = 17;
+                widths[i] = 17;
             }
 
-            hp[0] = 17;
-            hp[2] = 17;
+            widths[0] = 17;
+            widths[2] = 17;
             // An empty temporary score means there is no new run. The list is then only shown:
             // nothing is added or saved, and no upload is offered.
             if (session.tempScore.Data.Count > 0)
@@ -64,7 +64,7 @@ namespace RalvaNex.Screens
 
             Helpers.HighScoreHelper.Sort(profile.HighScores);
 
-            this.PanelList[0].Write(Visualizer.PrepareRow(h, hp), 0);
+            this.PanelList[0].Write(Visualizer.PrepareRow(headers, widths), 0);
 
             // Only the top ten rows are drawn, but the list keeps every entry.
             for (int i = 0; i < Math.Min(profile.HighScores.Entries.Count, 10); i++)
@@ -72,21 +72,21 @@ namespace RalvaNex.Screens
                 // The first value is treated as the entry ID. It is compared for highlighting,
                 // then removed so only the remaining columns are drawn.
                 var list = profile.HighScores.Entries[i].Data.Values.ToList();
-                var c = ConsoleColor.White;
+                var color = ConsoleColor.White;
 
                 if (session.tempScore.Data.Count > 0)
                 {
                     if (list[0] == profile.Session.tempScore.Data["ID"])
                     {
-                        c = ConsoleColor.Cyan;
+                        color = ConsoleColor.Cyan;
                     }
                 }
 
                 list.RemoveAt(0);
-                var a = list.ToArray();
+                var values = list.ToArray();
 
                 // Row 0 holds the headers, so entry i goes on row i + 1.
-                this.PanelList[0].Write(Visualizer.PrepareRow(a, hp), 1 + i, c);
+                this.PanelList[0].Write(Visualizer.PrepareRow(values, widths), 1 + i, color);
             }
 
             if (session.tempScore.Data.Count > 0)
