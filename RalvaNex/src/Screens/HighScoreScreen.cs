@@ -41,7 +41,7 @@ namespace RalvaNex.Screens
                 item.Draw();
             }
 
-            var name = ((ObjectData)ApplicationManager.Instance.Profile).Name;
+            var name = ApplicationManager.Instance.Profile.Name;
             this.PanelList[0].Clear(true);
             var profile = ApplicationManager.Instance.Profile;
             var session = profile.Session;
