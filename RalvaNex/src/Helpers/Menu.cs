@@ -62,7 +62,7 @@ namespace RalvaNex.Helpers
 
         public void DrawMenu()
         {
-            int substitute = 1;
+            int number = 1;
             ConsoleColor color;
             StringBuilder builder = new StringBuilder();
 
@@ -70,14 +70,14 @@ namespace RalvaNex.Helpers
             {
                 // The item at Selected is highlighted cyan and the others white; each item is
                 // written on its own panel line.
-                color = (substitute-1 == Selected) ? ConsoleColor.Cyan : ConsoleColor.White;
+                color = (number-1 == Selected) ? ConsoleColor.Cyan : ConsoleColor.White;
                 builder.Clear();
 
-                builder.Append(substitute + ". ");
+                builder.Append(number + ". ");
                 builder.Append(item.Text);
-                panel.Write(builder.ToString(), substitute - 1, color);
+                panel.Write(builder.ToString(), number - 1, color);
 
-                substitute++;
+                number++;
             }
 
             // This is appended after the loop and never written out.
