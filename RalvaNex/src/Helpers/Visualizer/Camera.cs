@@ -123,8 +123,7 @@ namespace RalvaNex.Helpers.Visualizer
                 for (int j = 0; j < Width; j++)
                 {
                     // View without focus follows the player only when FollowToggle is set.
-                    DungeonSquare tmp = View(new Point(j,i), dungeonLevel);
-                    this.Layer.DungeonSquares[j, i] = tmp;
+                    this.Layer.DungeonSquares[j, i] = View(new Point(j,i), dungeonLevel);
                     if (this.Layer.HasChanged(j, i))
                     {
                         Visualizer.WriteLine(this.Layer.DungeonSquares[j, i], new Point(StartPoint.X + Xpush + j, StartPoint.Y + Ypush + i));
