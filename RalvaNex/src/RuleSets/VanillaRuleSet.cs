@@ -321,8 +321,8 @@ namespace RalvaNex.RuleSets
             }
             else
             {
-                bool done = true;
-                while (done)
+                bool waitForInput = true;
+                while (waitForInput)
                 {
                     Direction direction = this.gameScreen.GetDirectionFromUser();
                     if (direction != Direction.Wait)
@@ -330,13 +330,13 @@ namespace RalvaNex.RuleSets
                         // If MovePlayer fails, the jump is not used up and the monsters do not
                         // act.
                         this.player.Flags["hasJumped"] = this.player.Flags["hasMoved"] = this.processMonsters = this.player.MovePlayer(direction, Constants.JumpDistance);
-                        done = false;
+                        waitForInput = false;
                     }
                     else
                     {
                         // Choosing Wait ends the loop too, so the jump is cancelled without being
                         // spent.
-                        done = this.processMonsters = this.player.Flags["hasMoved"] = false;
+                        waitForInput = this.processMonsters = this.player.Flags["hasMoved"] = false;
                         this.gameScreen.ClearMessages();
                     }
                 }
