@@ -207,13 +207,13 @@ namespace RalvaNex.RuleSets
         private void DoLook()
         {
             bool moved = false;
-            bool exit = true;
+            bool doLook = true;
             Tile t = GameManager.Instance.PropManager.LookTile;
             t.Active = true;
             t.Position = player.Position;
             // The look cursor moves until Look or Quit is pressed again. While looking, no game
             // turn passes.
-            while (exit)
+            while (doLook)
             {
                 ActionManager action = GameManager.Instance.ActionManager;
                 dungeonScreen.GetInput();
@@ -239,7 +239,7 @@ namespace RalvaNex.RuleSets
                 }
                 else if (action.IsActionPushed(Actions.Quit) || action.IsActionPushed(Actions.Look))
                 {
-                    exit = false;
+                    doLook = false;
                 }
 
                 if (moved)
@@ -290,10 +290,10 @@ namespace RalvaNex.RuleSets
                 return;
             }
 
-            bool exit = true;
+            bool waitForInput = true;
             // This waits until a direction is given or Jump or Quit cancels. Any other input keeps
             // looping.
-            while (exit)
+            while (waitForInput)
             {
                 Direction direction = dungeonScreen.GetDirectionFromUser();
                 if (direction != Direction.Wait)
@@ -302,13 +302,13 @@ namespace RalvaNex.RuleSets
                     // level's one jump.
                     player.Flags["hasJumped"] = player.Flags["hasMoved"] =
                         processMonsters = player.MovePlayer(direction, Constants.JumpDistance);
-                    exit = false;
+                    waitForInput = false;
                 }
                 else if (action.IsActionPushed(Actions.Quit) || action.IsActionPushed(Actions.Jump))
                 {
                     // Cancelling costs no turn, so monsters don't act.
                     processMonsters =
-                        player.Flags["hasMoved"] = exit = false;
+                        player.Flags["hasMoved"] = waitForInput = false;
                 }
             }
         }
