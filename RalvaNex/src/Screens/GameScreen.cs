@@ -214,7 +214,7 @@ namespace RalvaNex.Screens
         public void DoBuildMenu()
         {
             ShowBuildMenu = true;
-            MenuPanel bPanel = (MenuPanel)PanelList[2];
+            MenuPanel bPanel = (MenuPanel)PanelList[(int)GamePanels.Menu];
             Menu buildMenu = bPanel.Menu;
 
             buildMenu.Clear();
@@ -225,7 +225,7 @@ namespace RalvaNex.Screens
             while (ShowBuildMenu)
                 bPanel.HandleInput();
 
-            PanelList[2].Clear(true);
+            PanelList[(int)GamePanels.Menu].Clear(true);
         }
 
         private void SetupMenu(Menu menu)
@@ -273,8 +273,8 @@ namespace RalvaNex.Screens
 
         public void DrawTitle()
         {
-            this.PanelList[0].Clear(true);
-            this.PanelList[0].Write(GameManager.Instance.DungeonLevel.ToString(), 0, ConsoleColor.White, TextAlignment.Center);
+            this.PanelList[(int)GamePanels.Title].Clear(true);
+            this.PanelList[(int)GamePanels.Title].Write(GameManager.Instance.DungeonLevel.ToString(), 0, ConsoleColor.White, TextAlignment.Center);
         }
 
         public void ReDraw()
@@ -310,8 +310,8 @@ namespace RalvaNex.Screens
                     }
                     string[] hudData = new[] { sName.ToString(), sUses };
                     string hudRow = Visualizer.PrepareRow(hudData, new[] { firstColumn, secondColumn });
-                    this.PanelList[3].Clear(true);
-                    this.PanelList[3].Write(hudRow, 
+                    this.PanelList[(int)GamePanels.Stats].Clear(true);
+                    this.PanelList[(int)GamePanels.Stats].Write(hudRow, 
                         0, 
                         ConsoleColor.White, 
                         TextAlignment.Center);
@@ -322,27 +322,27 @@ namespace RalvaNex.Screens
             }
             else if (!clear)
             {
-                PanelList[3].ClearLine(0);
+                PanelList[(int)GamePanels.Stats].ClearLine(0);
                 clear = true;
             }
             // Stat rows 1, 2, 3 and 6 are rewritten every frame. Fixed-width padding overwrites
             // longer old values.
-            this.PanelList[3].Write((Strings.StatsMonstersKilled + ":").PadRight(firstColumn) + player.Stats.StatList["MonstersKilled"].ToString().PadRight(secondColumn), 
+            this.PanelList[(int)GamePanels.Stats].Write((Strings.StatsMonstersKilled + ":").PadRight(firstColumn) + player.Stats.StatList["MonstersKilled"].ToString().PadRight(secondColumn), 
                 1, 
                 ConsoleColor.White, 
                 TextAlignment.Center);
 
-            this.PanelList[3].Write((Strings.StatsStepsTaken + ": ").PadRight(firstColumn) + player.Stats.StatList["StepsTaken"].ToString().PadRight(secondColumn), 
+            this.PanelList[(int)GamePanels.Stats].Write((Strings.StatsStepsTaken + ": ").PadRight(firstColumn) + player.Stats.StatList["StepsTaken"].ToString().PadRight(secondColumn), 
                 2, 
                 ConsoleColor.White, 
                 TextAlignment.Center);
 
-            this.PanelList[3].Write((Strings.StatsWeaponsGrabbed + ": ").PadRight(firstColumn) + player.Stats.StatList["WeaponsGrabbed"].ToString().PadRight(secondColumn),
+            this.PanelList[(int)GamePanels.Stats].Write((Strings.StatsWeaponsGrabbed + ": ").PadRight(firstColumn) + player.Stats.StatList["WeaponsGrabbed"].ToString().PadRight(secondColumn),
                 3,
                 ConsoleColor.White,
                 TextAlignment.Center);
 
-            this.PanelList[3].Write((Strings.HUDScore + ": ").PadRight(firstColumn) + player.Stats.StatList["Score"].ToString().PadRight(secondColumn),
+            this.PanelList[(int)GamePanels.Stats].Write((Strings.HUDScore + ": ").PadRight(firstColumn) + player.Stats.StatList["Score"].ToString().PadRight(secondColumn),
                 6,
                 ConsoleColor.White,
                 TextAlignment.Center);
@@ -354,11 +354,11 @@ namespace RalvaNex.Screens
         /// </summary>
         public void ShowMessage(string message, bool wait = true)
         {
-            this.PanelList[1].Write(message, 0, ConsoleColor.White, TextAlignment.Center);
+            this.PanelList[(int)GamePanels.Message].Write(message, 0, ConsoleColor.White, TextAlignment.Center);
             if (wait)
             {
                 WaitKey();
-                this.PanelList[1].Clear(true);
+                this.PanelList[(int)GamePanels.Message].Clear(true);
             }
         }
 
@@ -369,7 +369,7 @@ namespace RalvaNex.Screens
         {
             bool needDirection = true;
             ActionManager actions = GameManager.Instance.ActionManager;
-            this.PanelList[1].Write(Strings.ChooseDirection, 0, ConsoleColor.White, TextAlignment.Center);
+            this.PanelList[(int)GamePanels.Message].Write(Strings.ChooseDirection, 0, ConsoleColor.White, TextAlignment.Center);
             Direction dir = Direction.Wait;
 
             while (needDirection)
@@ -382,11 +382,11 @@ namespace RalvaNex.Screens
                 }
                 else if (actions.IsActionPushed(Actions.Quit) || actions.IsActionPushed(Actions.Wait))
                 {
-                    PanelList[1].Clear(true);
+                    PanelList[(int)GamePanels.Message].Clear(true);
                     return Direction.Wait;
                 }
             }
-            PanelList[1].Clear(true);
+            PanelList[(int)GamePanels.Message].Clear(true);
             return dir;
         }
 
@@ -471,7 +471,7 @@ namespace RalvaNex.Screens
 
         public void ClearMessages()
         {
-            PanelList[1].Clear(true);
+            PanelList[(int)GamePanels.Message].Clear(true);
         }
     }
 }
